@@ -1,0 +1,7 @@
+namespace FlashPack.Net
+{
+    public interface obsaViaActionListener
+    {
+        void onActionResponse(int action, byte[] response, object paramUserDefined, object failedReason);
+    }
+}
