@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using FlashPack;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -27,6 +26,7 @@ namespace FlashPack.Tests
         {
             SetDaysUsed(daysUsed);
             MainForm.m_This = null;
+            MainForm.userAgent = null;
             MethodInfo main = typeof(MainForm).Assembly.GetType("FlashPack.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
             UiThread = new Thread(() => main.Invoke(null, null));
             UiThread.SetApartmentState(ApartmentState.STA);
@@ -74,11 +74,6 @@ namespace FlashPack.Tests
         {
             owner = owner ?? Form;
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
-        }
-
-        public void Call(string name, params object[] args)
-        {
-            typeof(MainForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(Form, args);
         }
 
         public Form[] OpenForms()
