@@ -31,7 +31,7 @@ namespace FlashPack.Tests
             UiThread = new Thread(() => main.Invoke(null, null));
             UiThread.SetApartmentState(ApartmentState.STA);
             UiThread.Start();
-            Form = Until(() => MainForm.m_This != null && MainForm.m_This.Visible ? MainForm.m_This : null);
+            Form = Until(() => MainForm.m_This != null && MainForm.m_This.IsHandleCreated && MainForm.m_This.Visible ? MainForm.m_This : null);
         }
 
         public static void SetDaysUsed(int days)
