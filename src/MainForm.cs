@@ -357,6 +357,10 @@ namespace FlashPack
             catch (ObjectDisposedException)
             {
             }
+            catch (SocketException inEx) when (inEx.SocketErrorCode == SocketError.Interrupted)
+            {
+                // Mono's answer, where Windows throws ObjectDisposedException, to a socket closed under a pending receive
+            }
             catch (System.Exception inEx)
             {
                 MessageBox.Show(inEx.Message, "FlashPack", MessageBoxButtons.OK, MessageBoxIcon.Error);
