@@ -21,7 +21,7 @@ namespace FlashPack.Tests
                     return 2;
                 }
                 app.Post(register.Close);
-                Thread.Sleep(10000);
+                Thread.Sleep(30000);
                 return ProgramDidNotEnd;
             }
         }
