@@ -246,7 +246,7 @@ namespace FlashPack
             JsonParser parser = new JsonParser(reader, true);
             JsonObject obj = parser.ParseObject();
             JsonString jsonVersion = (JsonString)obj["version"];
-            if (m_strVersion.CompareTo(jsonVersion.ToString()) < 0)
+            if (new Version(m_strVersion) < new Version(jsonVersion.ToString()))
             {
                 m_message = (JsonString)obj["message"];
                 m_url = (JsonString)obj["url"];
@@ -310,29 +310,44 @@ namespace FlashPack
                     Stop.Enabled = true;
                     bContinueCapturing = true;
 
-                    // Create the socket 
-                    mainSocket = new Socket(AddressFamily.InterNetwork, SocketType.Raw, ProtocolType.IP);
+                    try
+                    {
+                        // Create the socket 
+                        mainSocket = new Socket(AddressFamily.InterNetwork, SocketType.Raw, ProtocolType.IP);
 
-                    // Bind the socket to the selected IP address
-                    mainSocket.Bind(new IPEndPoint(IPAddress.Parse(m_IPstr[0]), 0));
+                        // Bind the socket to the selected IP address
+                        mainSocket.Bind(new IPEndPoint(IPAddress.Parse(m_IPstr[0]), 0));
 
-                    // Set the socket  options
-                    mainSocket.SetSocketOption(SocketOptionLevel.IP,            // Applies only to IP packets
-                    SocketOptionName.AcceptConnection, //Set the include the header
-                    true); //option to true
+                        // Set the socket  options
+                        mainSocket.SetSocketOption(SocketOptionLevel.IP,            // Applies only to IP packets
+                        SocketOptionName.AcceptConnection, //Set the include the header
+                        true); //option to true
 
-                    byte[] byTrue = new byte[4] { 1, 0, 0, 0 };
-                    byte[] byOut = new byte[4] { 1, 0, 0, 0 };
+                        byte[] byTrue = new byte[4] { 1, 0, 0, 0 };
+                        byte[] byOut = new byte[4] { 1, 0, 0, 0 };
 
-                    //Socket.IOControl is analogous to the WSAIoctl method of Winsock 2
-                    mainSocket.IOControl(IOControlCode.ReceiveAll,             // Equivalent to SIO_RCVALL constant
-                    // of Winsock 2
-                    byTrue,
-                    byOut);
+                        //Socket.IOControl is analogous to the WSAIoctl method of Winsock 2
+                        mainSocket.IOControl(IOControlCode.ReceiveAll,             // Equivalent to SIO_RCVALL constant
+                        // of Winsock 2
+                        byTrue,
+                        byOut);
 
-                    //Start receiving the packets asynchronously
-                    mainSocket.BeginReceive(byteData, 0, byteData.Length, SocketFlags.None,
-                    new AsyncCallback(OnReceive), null);
+                        //Start receiving the packets asynchronously
+                        mainSocket.BeginReceive(byteData, 0, byteData.Length, SocketFlags.None,
+                        new AsyncCallback(OnReceive), null);
+                    }
+                    catch (System.Exception inEx)
+                    {
+                        // No raw socket (no administrator rights) or no capture on it: leave Start free to try again
+                        if (mainSocket != null)
+                        {
+                            mainSocket.Close();
+                        }
+                        bContinueCapturing = false;
+                        Start.Enabled = true;
+                        Stop.Enabled = false;
+                        MessageBox.Show(inEx.Message, "FlashPack", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
                 }
             }
         }
@@ -463,34 +478,40 @@ namespace FlashPack
         {
             VideoData videoData = new VideoData(URL);
             bool bExist = true;
-            foreach (VideoData vd in m_VideoList)
+            lock (m_VideoList) // the capture thread adds while the UI thread lists and deletes
             {
-
-                if (vd.strUrl == videoData.strUrl)
+                foreach (VideoData vd in m_VideoList)
                 {
-                    if (Math.Abs((videoData.Now - vd.Now)) < 10000000)
+
+                    if (vd.strUrl == videoData.strUrl)
                     {
-                        bExist = false;
-                        break;
+                        if (Math.Abs((videoData.Now - vd.Now)) < 10000000)
+                        {
+                            bExist = false;
+                            break;
+                        }
                     }
                 }
-            }
-            if (bExist == true)
-            {
-                m_VideoList.Add(videoData);
+                if (bExist == true)
+                {
+                    m_VideoList.Add(videoData);
+                }
             }
         }
         public void FileListAddItem()
         {
             try
             {
-                foreach(VideoData vd in m_VideoList)
+                lock (m_VideoList)
                 {
-                    if (vd.bNew == true)
+                    foreach(VideoData vd in m_VideoList)
                     {
-                        ListViewItem item = new ListViewItem(vd.strUrl);
-                        vd.bNew = false;
-                        FileListView.Items.Add(item);
+                        if (vd.bNew == true)
+                        {
+                            ListViewItem item = new ListViewItem(vd.strUrl);
+                            vd.bNew = false;
+                            FileListView.Items.Add(item);
+                        }
                     }
                 }
             }
@@ -716,11 +737,14 @@ namespace FlashPack
                 }
                 foreach (ListViewItem selectedItem in selectedItems)
                 {
-                    int n = selectedItem.Index;
-                    FileListView.Items.Remove(selectedItem);
-                    if (n >= 0 && n < m_VideoList.Count)
+                    lock (m_VideoList)
                     {
-                        m_VideoList.RemoveAt(n);
+                        int n = selectedItem.Index;
+                        FileListView.Items.Remove(selectedItem);
+                        if (n >= 0 && n < m_VideoList.Count)
+                        {
+                            m_VideoList.RemoveAt(n);
+                        }
                     }
                 }
             }
@@ -772,11 +796,14 @@ namespace FlashPack
         {
             if (e.Item.Selected)
             {
-                e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(51, 153, 255)), e.Bounds);
+                using (SolidBrush brush = new SolidBrush(Color.FromArgb(51, 153, 255)))
+                {
+                    e.Graphics.FillRectangle(brush, e.Bounds);
+                }
             }
             SizeF size = e.Graphics.MeasureString(e.SubItem.Text, e.SubItem.Font);
             RectangleF rec = new RectangleF(e.Bounds.X, e.Bounds.Y + ((e.Bounds.Height - size.Height) / 2), e.Bounds.Width, size.Height);
-            e.Graphics.DrawString(e.SubItem.Text, e.SubItem.Font, new SolidBrush(Color.Black), rec);
+            e.Graphics.DrawString(e.SubItem.Text, e.SubItem.Font, Brushes.Black, rec);
         }
 
         private void FileListView_DrawItem(object sender, DrawListViewItemEventArgs e)

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -84,6 +85,18 @@ namespace FlashPack.Tests
                 Send(Get("/started.mp4"));
                 WaitForLink(app, "http://media.test/started.mp4");
                 Assert.DoesNotContain("http://media.test/stopped.flv", Links(app));
+
+                // Capture that cannot start (here the address is gone, 192.0.2.1 being only for documents) says so and leaves Start free
+                string address = app.Form.m_IPstr[0];
+                app.Ui(() => app.Field<ToolStripButton>("Stop").PerformClick());
+                app.Form.m_IPstr[0] = "192.0.2.1";
+                app.Post(() => app.Field<ToolStripButton>("Start").PerformClick());
+                Form error = app.Dialog<Form>(f => f.GetType().Name == "MessageBoxForm");
+                app.Post(error.Close);
+                app.Form.m_IPstr[0] = address;
+                app.Ui(() => app.Field<ToolStripButton>("Start").PerformClick());
+                Send(Get("/again.mp3"));
+                WaitForLink(app, "http://media.test/again.mp3");
                 Assert.False(app.DialogOpen());
             }
         }
@@ -111,6 +124,43 @@ namespace FlashPack.Tests
                 });
                 Assert.Equal(new[] { "http://a.test/1.flv", "http://a.test/3.flv" }, Links(app));
                 Assert.Equal(new[] { "http://a.test/1.flv", "http://a.test/3.flv" }, app.Form.m_VideoList.Select(v => v.strUrl));
+
+                // A player asks for its file again and again on the capture thread while the user deletes
+                bool deleting = true;
+                Exception failed = null;
+                Thread capture = new Thread(() =>
+                {
+                    try
+                    {
+                        while (deleting)
+                        {
+                            app.Form.AddVideoItem("http://c.test/movie.flv");
+                        }
+                    }
+                    catch (Exception e)
+                    {
+                        failed = e;
+                    }
+                });
+                app.Ui(() =>
+                {
+                    for (int i = 0; i < 100; i++)
+                    {
+                        app.Form.AddVideoItem("http://b.test/" + i + ".flv");
+                    }
+                    app.Form.FileListAddItem();
+                    capture.Start();
+                    for (int i = 0; i < 50; i++)
+                    {
+                        list.Items[0].Selected = true;
+                        App.Raise(list, "OnKeyUp", new KeyEventArgs(Keys.Delete));
+                    }
+                    deleting = false;
+                    app.Form.FileListAddItem();
+                });
+                capture.Join();
+                Assert.True(failed == null, failed?.ToString());
+                Assert.Equal(Links(app), app.Ui(() => app.Form.m_VideoList.Select(v => v.strUrl).ToArray()));
             }
         }
 

@@ -231,6 +231,7 @@ namespace FlashPack.Net
                     case '#': sb.Append("%23"); break;
                     case '$': sb.Append("%24"); break;
                     case '%': sb.Append("%25"); break;
+                    case '&': sb.Append("%26"); break;
                     case '\'': sb.Append("%27"); break;
                     case '(': sb.Append("%28"); break;
                     case ')': sb.Append("%29"); break;
@@ -243,6 +244,7 @@ namespace FlashPack.Net
                     case ':': sb.Append("%3A"); break;
                     case ';': sb.Append("%3B"); break;
                     case '<': sb.Append("%3C"); break;
+                    case '=': sb.Append("%3D"); break;
                     case '>': sb.Append("%3E"); break;
                     case '?': sb.Append("%3F"); break;
                     case '@': sb.Append("%40"); break;
@@ -257,7 +259,20 @@ namespace FlashPack.Net
                     case '~': sb.Append("%7E"); break;
                     case '\n': sb.Append("%0A"); break;
                     case '\r': sb.Append("%0D"); break;
-                    default: sb.Append(cs[i]); break;
+                    default:
+                        if (cs[i] < 128)
+                        {
+                            sb.Append(cs[i]);
+                            break;
+                        }
+                        // Anything else as the percent-escaped bytes of its UTF-8 form, a surrogate pair as one
+                        int count = char.IsSurrogatePair(parameter, i) ? 2 : 1;
+                        foreach (byte b in Encoding.UTF8.GetBytes(parameter.Substring(i, count)))
+                        {
+                            sb.Append("%" + b.ToString("X2"));
+                        }
+                        i += count - 1;
+                        break;
                 }
             }
             return sb.ToString();
