@@ -265,7 +265,7 @@ namespace FlashPack
 
         #endregion
 
-        #region Winding Methods
+        #region Timer Methods
 
         private void CheckTimer_Tick(object sender, EventArgs e)
         {
@@ -287,10 +287,10 @@ namespace FlashPack
         public void GetHostIP()
         {
             // Get the IP of the selected network interface
-            IPHostEntry HosyEntry = Dns.GetHostEntry((Dns.GetHostName()));
-            if (HosyEntry.AddressList.Length > 0)
+            IPHostEntry HostEntry = Dns.GetHostEntry((Dns.GetHostName()));
+            if (HostEntry.AddressList.Length > 0)
             {
-                foreach (IPAddress ip in HosyEntry.AddressList)
+                foreach (IPAddress ip in HostEntry.AddressList)
                 {
                     if (ip.AddressFamily == AddressFamily.InterNetwork)
                     {
@@ -385,16 +385,16 @@ namespace FlashPack
         /// <summary>
         /// Parse http packet to get the URL
         /// </summary>
-        /// <param name="Url">packet</param>
-        public void ParseUrl(string Url)
+        /// <param name="packet">packet</param>
+        public void ParseUrl(string packet)
         {
             try
             {
-                if (Url.Contains("x-video"))
+                if (packet.Contains("x-video"))
                 {
-                    m_ListURL.Add(Url);
+                    m_ListURL.Add(packet);
                 }
-                int index = Url.IndexOf("GET /");
+                int index = packet.IndexOf("GET /");
                 int endindex = 0;
                 int nHost = 0;
                 int nHostEnd = 0;
@@ -402,21 +402,21 @@ namespace FlashPack
                 string host = null;
                 if (index > 0)
                 {//normal HTTP packet
-                    endindex = Url.IndexOf("HTTP/");
+                    endindex = packet.IndexOf("HTTP/");
                     if (endindex > 0)
                     {
-                        str = Url.Substring(index + 4, endindex - index - 5);
+                        str = packet.Substring(index + 4, endindex - index - 5);
                         if (Filter(str) == true)
                         {
                             return;
                         }
-                        nHost = Url.IndexOf("Host: ");
+                        nHost = packet.IndexOf("Host: ");
                         if (nHost > 0)
                         {
-                            nHostEnd = Url.IndexOf("\r\n", nHost);
+                            nHostEnd = packet.IndexOf("\r\n", nHost);
                             if (nHostEnd > 0)
                             {
-                                host = Url.Substring(nHost + 6, nHostEnd - nHost - 6);
+                                host = packet.Substring(nHost + 6, nHostEnd - nHost - 6);
                                 host = host.Replace("\r\n", "");
                                 if (host.Contains("www.google-analytics.com"))
                                 {
@@ -442,13 +442,13 @@ namespace FlashPack
                 else
                 {
                     int nUrl = 0;
-                    nUrl = Url.IndexOf("Location:");
+                    nUrl = packet.IndexOf("Location:");
                     if (nUrl > 0)
                     {
-                        nHostEnd = Url.IndexOf("\r\n", nUrl);
+                        nHostEnd = packet.IndexOf("\r\n", nUrl);
                         if (nHostEnd > 0)
                         {
-                            str = Url.Substring(nUrl + 10, nHostEnd - nUrl - 10);
+                            str = packet.Substring(nUrl + 10, nHostEnd - nUrl - 10);
                             str = str.ToLower();
                             if (str.Contains("www.google-analytics.com"))
                             {
@@ -477,7 +477,7 @@ namespace FlashPack
         public void AddVideoItem(string URL)
         {
             VideoData videoData = new VideoData(URL);
-            bool bExist = true;
+            bool bAdd = true;
             lock (m_VideoList) // the capture thread adds while the UI thread lists and deletes
             {
                 foreach (VideoData vd in m_VideoList)
@@ -487,12 +487,12 @@ namespace FlashPack
                     {
                         if (Math.Abs((videoData.Now - vd.Now)) < 10000000)
                         {
-                            bExist = false;
+                            bAdd = false;
                             break;
                         }
                     }
                 }
-                if (bExist == true)
+                if (bAdd == true)
                 {
                     m_VideoList.Add(videoData);
                 }

@@ -200,12 +200,12 @@ namespace FlashPack.Net
             return cancelLastAction(false);
         }
 
-        public bool cancelLastAction(bool ingoreResult)
+        public bool cancelLastAction(bool ignoreResult)
         {
             int size = workingThreads.Count;
             if (size > 0)
             {
-                return ((HttpWorkingThread)workingThreads[size - 1]).cancel(ingoreResult);
+                return ((HttpWorkingThread)workingThreads[size - 1]).cancel(ignoreResult);
             }
             return false;
         }
