@@ -485,7 +485,7 @@ namespace FlashPack
 
                     if (vd.strUrl == videoData.strUrl)
                     {
-                        if (Math.Abs((videoData.Now - vd.Now)) < 10000000)
+                        if (Math.Abs((videoData.Now - vd.Now)) < TimeSpan.TicksPerSecond)
                         {
                             bAdd = false;
                             break;
@@ -663,13 +663,11 @@ namespace FlashPack
         private void ParseData(byte[] byteData, int nReceived)
         {
             IPHeader ipHeader = new IPHeader(byteData, nReceived);
-            String sTemp;
 
             switch (ipHeader.ProtocolType)
             {
                 case Protocol.TCP:
-                    sTemp = Encoding.Default.GetString(byteData);
-                    ParseUrl(sTemp);
+                    ParseUrl(Encoding.Default.GetString(byteData));
                     break;
 
                 case Protocol.UDP:

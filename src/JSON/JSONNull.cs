@@ -69,7 +69,7 @@ namespace FlashPack.JSON
                 return false;
             }
 
-            if ((object)(obj.GetType()) != (object)(this.GetType()))
+            if (obj.GetType() != this.GetType())
             {
                 return false;
             }
